@@ -6,6 +6,9 @@ using Boo.Lang;
 [Serializable]
 public partial class MusicOnlineStream : MonoBehaviour
 {
+    public WWW www;
+    public AudioClip clip;
+
     public MusicOnlineStream()
     {
         www = new WWW("http://upload.wikimedia.org/wikipedia/commons/f/f2/Median_test.mp3");
