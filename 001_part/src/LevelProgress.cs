@@ -58,6 +58,7 @@ public class LevelProgress : MonoBehaviour {
 			LvlInfo.fillAmount = 0;
 			PlayerPrefs.SetFloat ("LevelProgressFloat", 0);
 			PlayerPrefs.SetInt ("Level", PlayerPrefs.GetInt ("Level")+1);
+			StartCoroutine ("LvlVibrate");
 
 		}
 	}	

@@ -12,14 +12,14 @@ public class ModesLocked : MonoBehaviour {
 	// Use this for initialization
 	void OnEnable(){
 		int PlyrLvl = PlayerPrefs.GetInt ("Level");
+		// Clickable unless its stage is still locked below.
+		GetComponent<Button> ().interactable = true;
 
 		if(gameObject.name == "Stage 0"){
 			if (PlyrLvl >= 2) {
 				gameObject.transform.FindChild ("Locked").gameObject.SetActive (false);
 			} else {
 				gameObject.transform.FindChild ("Locked").gameObject.SetActive (true);
-				// Only the locked branch sets interactable, so the unlocked branch never turns it
-				// back on; a button that starts disabled in the scene stays disabled.
 				GetComponent<Button> ().interactable = false;
 			}
 		}
