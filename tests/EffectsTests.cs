@@ -69,9 +69,8 @@ public class EffectsTests : GameTest {
 	public void SpawnedEffectsComeFromTheNamedPrefabsAndCleanThemselvesUp (string spawner, string prefab, int prefabs) {
 		Begin ();
 		var spawn = At (spawner);
-		var script = spawn.GetComponents<MonoBehaviour> ()[0];
 		for (int i = 0; i < 200; i++)
-			script.GetType ().GetMethod ("InstatiateElement").Invoke (script, null);
+			((dynamic) spawn.GetComponents<MonoBehaviour> ()[0]).InstatiateElement ();
 		Func<GameObject, bool> isSpawned = o => o.name.StartsWith (prefab) && o.name.EndsWith ("(Clone)");
 		var spawned = Engine.objects.FindAll (o => isSpawned (o));
 		Assert.Equal (200, spawned.Count);

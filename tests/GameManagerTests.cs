@@ -9,8 +9,7 @@ public class GameManagerTests : GameTest {
 	[InlineData (false)]
 	[InlineData (true)]
 	public void SessionStartShowsTheMenuAndLaysTheLibraryOutForTheDevice (bool online) {
-		if (online)
-			Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+		Online (online);
 		Load ();
 		Wait (0.4f);
 		Assert.True (At ("GUI Canvas/Menu").activeSelf);
@@ -26,21 +25,25 @@ public class GameManagerTests : GameTest {
 		Assert.Equal (!online, library.transform.FindChild ("ConnectOnlineText").gameObject.activeSelf);
 	}
 
-	[Fact]
-	public void MusicSessionEndsOnThePartyOverScreenAndItsAdAddsProgress () {
+	// Offline the built-in track plays and the PartyOver Screen asks to connect; online neither.
+	[Theory]
+	[InlineData (false)]
+	[InlineData (true)]
+	public void MusicSessionEndsOnThePartyOverScreenAndItsAdAddsProgress (bool online) {
+		Online (online);
 		Begin ();
 		Game.StartMusicGame (3);
 		Assert.True (At ("Stuff/Youtube Fucking Music").activeSelf);
 		Assert.True (At ("GUI Canvas/Countdown").activeSelf);
 		Assert.True (At ("Stuff").GetComponent<Animator> ().enabled);
 		Wait (1.1f);
-		Assert.True (At ("Main Camera").GetComponent<AudioSource> ().isPlaying);
+		Assert.Equal (!online, At ("Main Camera").GetComponent<AudioSource> ().isPlaying);
 		Wait (2.8f);
 		var partyOver = At ("GUI Canvas/PartyOver Screen");
 		Assert.False (partyOver.activeSelf);
 		Wait (0.2f);
 		Assert.True (partyOver.activeSelf);
-		Assert.True (partyOver.transform.FindChild ("ConnectOnlineText").gameObject.activeSelf);
+		Assert.Equal (!online, partyOver.transform.FindChild ("ConnectOnlineText").gameObject.activeSelf);
 		Assert.Equal (0f, PlayerPrefs.GetFloat ("LevelProgressFloat"));
 		Wait (1.3f);
 		Assert.Equal (1, Count ("Ad shown (blank): Finished"));
@@ -63,17 +66,6 @@ public class GameManagerTests : GameTest {
 	}
 
 	[Fact]
-	public void OnlineSessionNeitherPlaysTheBuiltInTrackNorAsksToConnect () {
-		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		Begin ();
-		Game.StartMusicGame (1);
-		Wait (2.5f);
-		Assert.True (At ("GUI Canvas/PartyOver Screen").activeSelf);
-		Assert.False (At ("GUI Canvas/PartyOver Screen/ConnectOnlineText").activeSelf);
-		Assert.False (At ("Main Camera").GetComponent<AudioSource> ().isPlaying);
-	}
-
-	[Fact]
 	public void RestartBuildsTheSceneAgainAndKeepsPlayerPrefs () {
 		Begin ();
 		var first = At ("GameManager");
@@ -90,8 +82,7 @@ public class GameManagerTests : GameTest {
 	[InlineData (false)]
 	[InlineData (true)]
 	public void RestartAfterAnInterstitialReloadsOncePerClick (bool online) {
-		if (online)
-			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Online (online);
 		int builds = 0;
 		Engine.levels[0] = () => {
 			builds++;

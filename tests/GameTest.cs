@@ -17,7 +17,7 @@ public abstract class GameTest {
 
 	protected GameTest () {
 		PlayerPrefs.DeleteAll ();
-		Application.internetReachability = NetworkReachability.NotReachable;
+		Online (false);
 		HttpClient.DefaultProxy = new WebProxy ("http://127.0.0.1:9");
 		Advertisement.nextResult = null;
 		QualitySettings.antiAliasing = 0;
@@ -28,6 +28,8 @@ public abstract class GameTest {
 	}
 
 	protected static GameManager Game => GameObject.Find ("GameManager").GetComponent<GameManager> ();
+
+	protected static void Online (bool online) => Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 
 	protected static void Load () => Application.LoadLevel (0);
 

@@ -18,7 +18,7 @@ public class StreamTests : GameTest {
 		var proxy = new TcpListener (IPAddress.Loopback, 0);
 		proxy.Start ();
 		HttpClient.DefaultProxy = new WebProxy ("http://127.0.0.1:" + ((IPEndPoint) proxy.LocalEndpoint).Port);
-		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Online (true);
 		var answer = new SemaphoreSlim (0);
 		var served = Task.Run (async () => {
 			using var client = await proxy.AcceptTcpClientAsync ();
