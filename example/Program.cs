@@ -1,5 +1,6 @@
 // Does the engine's part for the game: loads the scene, runs frames at a fixed step, passes each typed
-// line to the scripts as a player's click would, and prints what is on screen (there is no renderer).
+// line to the scripts as a player's click would, and after the next frame prints what is on screen
+// (there is no renderer).
 using System;
 using System.Globalization;
 using System.IO;
@@ -28,8 +29,10 @@ public static class Program {
 			try {
 				if (line.StartsWith ("wait "))
 					Engine.Run (float.Parse (line.Substring (5), CultureInfo.InvariantCulture), Step);
-				else
+				else {
 					Send (line.Trim ());
+					Engine.Frame (Step);
+				}
 			} catch (Exception e) {
 				Console.WriteLine ("Can't do that: " + (e.InnerException ?? e).Message);
 			}
