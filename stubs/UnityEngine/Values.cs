@@ -12,8 +12,6 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 operator * (Vector3 v, float d) => new Vector3 (v.x * d, v.y * d, v.z * d);
-
-		public override string ToString () => $"({x:F2}, {y:F2}, {z:F2})";
 	}
 
 	public struct Quaternion {
