@@ -51,9 +51,9 @@ namespace UnityEngine {
 				}
 			}
 			for (int length = 2; length <= n; length <<= 1)
-				for (int i = 0; i < n; i += length)
-					for (int k = 0; k < length / 2; k++) {
-						double angle = -2 * Math.PI * k / length, wr = Math.Cos (angle), wi = Math.Sin (angle);
+				for (int k = 0; k < length / 2; k++) {
+					double angle = -2 * Math.PI * k / length, wr = Math.Cos (angle), wi = Math.Sin (angle);
+					for (int i = 0; i < n; i += length) {
 						int a = i + k, b = a + length / 2;
 						double xr = re[b] * wr - im[b] * wi, xi = re[b] * wi + im[b] * wr;
 						re[b] = re[a] - xr;
@@ -61,6 +61,7 @@ namespace UnityEngine {
 						re[a] += xr;
 						im[a] += xi;
 					}
+				}
 		}
 	}
 
