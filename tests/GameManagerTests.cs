@@ -108,7 +108,7 @@ public class GameManagerTests : GameTest {
 	public void OpenAppOpensTheStorePage () {
 		Begin ();
 		Game.OpenApp ();
-		Assert.Contains ("Device opens market://details?q=pname:", console.ToString ());
+		Assert.Contains ("Device opens market://details?id=com.VisualMadness.Premium\n", console.ToString ());
 	}
 
 	[Fact]

@@ -71,7 +71,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void OpenApp(){
-		Application.OpenURL("market://details?q=pname:com.VisualMadness.Premium/");
+		Application.OpenURL("market://details?id=com.VisualMadness.Premium");
 	}
 
 
