@@ -10,7 +10,7 @@ using Xunit;
 
 public class StreamTests : GameTest {
 	// The track's URL stays as the code has it; a listener on this machine answers as its HTTP proxy,
-	// once the test lets it.
+	// once the test lets it. The scene loads offline; the download starts once the device is online.
 	[Theory]
 	[InlineData ("200 OK", true)]
 	[InlineData ("404 Not Found", false)]
@@ -18,7 +18,6 @@ public class StreamTests : GameTest {
 		var proxy = new TcpListener (IPAddress.Loopback, 0);
 		proxy.Start ();
 		HttpClient.DefaultProxy = new WebProxy ("http://127.0.0.1:" + ((IPEndPoint) proxy.LocalEndpoint).Port);
-		Online (true);
 		var answer = new SemaphoreSlim (0);
 		var served = Task.Run (async () => {
 			using var client = await proxy.AcceptTcpClientAsync ();
@@ -30,6 +29,7 @@ public class StreamTests : GameTest {
 			await stream.WriteAsync (Encoding.ASCII.GetBytes ("HTTP/1.1 " + status + "\r\nContent-Length: 4\r\nConnection: close\r\n\r\nsong"));
 		});
 		Begin ();
+		Online (true);
 		Game.StartMusicGame (30);
 		Wait (0.2f);
 		var source = At ("Stuff/Youtube Fucking Music").GetComponent<AudioSource> ();

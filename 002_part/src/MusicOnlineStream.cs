@@ -9,7 +9,7 @@ public partial class MusicOnlineStream : MonoBehaviour
     public WWW www;
     public AudioClip clip;
 
-    public MusicOnlineStream()
+    public virtual void Awake()
     {
         www = new WWW("http://upload.wikimedia.org/wikipedia/commons/f/f2/Median_test.mp3");
         // Clip is 2D and streamed, so it becomes playable before the download finishes; readiness
@@ -21,6 +21,10 @@ public partial class MusicOnlineStream : MonoBehaviour
     {
         while (!clip.isReadyToPlay)
         {
+            if (www.error != null)
+            {
+                yield break;
+            }
             Debug.Log("Waiting");
             // Resumes next frame, logging once per frame.
             yield return 0;

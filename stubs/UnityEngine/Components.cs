@@ -94,6 +94,8 @@ namespace UnityEngine {
 				: new HttpClient ().GetByteArrayAsync (url);
 		}
 
+		public string error => download.IsFaulted ? download.Exception.InnerException.Message : null;
+
 		public AudioClip GetAudioClip (bool threeD, bool stream) => new AudioClip { name = "Online Track", ready = () => download.IsCompletedSuccessfully };
 	}
 
