@@ -56,8 +56,7 @@ public class SliderHue : MonoBehaviour {
 					gos.GetComponent<ParticleSystem> ().startColor = Color.cyan;
 				}
 				if (ColorSlider >= 0.66f && ColorSlider <= 0.74f) {
-					// Same colour as Color.blue, written out in full.
-					gos.GetComponent<ParticleSystem> ().startColor = new Color(0, 0, 1, 1);
+					gos.GetComponent<ParticleSystem> ().startColor = Color.blue;
 				}
 				if (ColorSlider >= 0.75f && ColorSlider <= 0.85f) {
 					gos.GetComponent<ParticleSystem> ().startColor = Color.magenta;
@@ -82,7 +81,7 @@ public class SliderHue : MonoBehaviour {
 					gos.GetComponent<UnityEngine.UI.Image> ().color = Color.cyan;
 				}
 				if (ColorSlider >= 0.66f && ColorSlider <= 0.74f) {
-					gos.GetComponent<UnityEngine.UI.Image> ().color = new Color(0, 0, 1, 1);
+					gos.GetComponent<UnityEngine.UI.Image> ().color = Color.blue;
 				}
 				if (ColorSlider >= 0.75f && ColorSlider <= 0.85f) {
 					gos.GetComponent<UnityEngine.UI.Image> ().color = Color.magenta;
