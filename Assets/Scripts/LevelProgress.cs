@@ -34,7 +34,7 @@ public class LevelProgress : MonoBehaviour {
 	void Update () {
 		Image LvlInfo = GetComponent<Image>();
 
-		float LevelProgress= PlayerPrefs.GetFloat("LevelProgressFloat");
+		float SavedProgress= PlayerPrefs.GetFloat("LevelProgressFloat");
 		// Colour follows the fill: red when empty, green when full.
 		LvlInfo.color = Color.Lerp(Color.red, Color.green, LvlInfo.fillAmount);
 
@@ -45,7 +45,7 @@ public class LevelProgress : MonoBehaviour {
 			 
 			// Eases toward saved progress at 0.45 per second; from empty a full bar takes about
 			// 2.2 seconds.
-			LvlInfo.fillAmount = Mathf.MoveTowards (LvlInfo.fillAmount, LevelProgress, Time.deltaTime * 0.45f);
+			LvlInfo.fillAmount = Mathf.MoveTowards (LvlInfo.fillAmount, SavedProgress, Time.deltaTime * 0.45f);
 
 		} else {
 			// XPBar ignores saved progress and just fills to 1 in about 2.9 seconds.
