@@ -1,15 +1,12 @@
-using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang;
 
-[Serializable]
-public partial class MusicOnlineStream : MonoBehaviour
+public class MusicOnlineStream : MonoBehaviour
 {
     public WWW www;
     public AudioClip clip;
 
-    public virtual void Awake()
+    public void Awake()
     {
         www = new WWW("http://upload.wikimedia.org/wikipedia/commons/f/f2/Median_test.mp3");
         // Clip is 2D and streamed, so it becomes playable before the download finishes; readiness
@@ -17,7 +14,7 @@ public partial class MusicOnlineStream : MonoBehaviour
         clip = www.GetAudioClip(false, true);
     }
 
-    public virtual IEnumerator Main()
+    public IEnumerator Main()
     {
         while (!clip.isReadyToPlay)
         {
@@ -30,9 +27,7 @@ public partial class MusicOnlineStream : MonoBehaviour
             yield return 0;
         }
 
-        this.GetComponent<AudioSource>().clip = clip;
-        this.GetComponent<AudioSource>().Play();
-
-        yield break;
+        GetComponent<AudioSource>().clip = clip;
+        GetComponent<AudioSource>().Play();
     }
 }
