@@ -1,6 +1,3 @@
-// Stand-ins for two namespaces the scripts import and use nothing of (no registry here serves them).
+// Stand-in for a namespace the scripts import and use nothing of (no registry here serves it).
 namespace YoutubeExtractor {
-}
-
-namespace Boo.Lang {
 }
