@@ -29,7 +29,7 @@ public class GameManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject.Find("GUI Canvas").gameObject.transform.FindChild ("Menu").gameObject.SetActive(true);
+		GameObject.Find("GUI Canvas").transform.FindChild ("Menu").gameObject.SetActive(true);
 		QualitySettings.antiAliasing = 2;
 
 		StartCoroutine ("MusicLibrarySelection");
